@@ -1,0 +1,7 @@
+
+[System.Serializable]
+public class Instruction
+{
+    public string instructionID;
+    public float delay;
+}

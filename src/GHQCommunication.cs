@@ -22,12 +22,13 @@ public class GHQCommunication : MonoBehaviour
     void Awake()
     {
         instance = this;
+        isNotSkip = false;
     }
 
     void Update()
     {
-        // isNotSkip is static and is set once the sniper show ends, so from then on the skip
-        // button is hidden every frame.
+        // isNotSkip is set once the sniper show ends, so from then on the skip button is hidden
+        // every frame in this level.
         if (isNotSkip)
             SkipDemo.SetActive(false);
     }

@@ -44,7 +44,7 @@ public class GameStartManger : MonoBehaviour
 
         GHQCommunication.instance.UnLockControls();
         LevelControl.Instance.GameStatusChange(GameStatus.Resume);
-        // Keeps the skip button hidden from now on, through GHQCommunication.Update.
+        // Keeps the skip button hidden for the rest of the level, through GHQCommunication.Update.
         GHQCommunication.isNotSkip = true;
         Destroy(gameObject);
 

@@ -29,11 +29,11 @@ public class MenuGUIManager : MonoBehaviour {
         sound = MyAudioSettings.background == 1 ? true : false;
         musicOff.SetActive(!sound);
         musicOn.SetActive(sound);
-        // LevelControl sets "Level" before it returns here, and that value runs the back handler.
+        // LevelControl sets "Level" before it returns here, and that value opens the level map.
         // The key is removed so that a later menu start skips this step.
         if (PlayerPrefs.HasKey("MenuWindow")) {
             if (PlayerPrefs.GetString("MenuWindow") == "Level") {
-                MenuBackButton_Click();
+                MenuStartButton_Click();
             }
             PlayerPrefs.DeleteKey("MenuWindow");
         }

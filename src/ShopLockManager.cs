@@ -42,7 +42,7 @@ public class ShopLockManager : MonoBehaviour {
 			if(up) sb.value += 0.01f;
 			else sb.value -=0.01f;
 			scrol++;
-			yield return new WaitForSeconds(0.02f);
+			yield return new WaitForSecondsRealtime(0.02f);
 		}
 	}
 }

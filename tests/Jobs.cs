@@ -69,7 +69,8 @@ public class Jobs : Play
 		Assert.Contains("Music paused", Do("Canvas MenuMusic_click false"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Music"));
 		Assert.Contains("Music plays", Do("Canvas MenuMusic_click true"));
-		Assert.DoesNotContain("Intro plays", Do("Canvas MenuBackButton_Click") + Level(1));
+		Assert.DoesNotContain("Music plays", Do("Canvas MenuBackButton_Click"));
+		Assert.DoesNotContain("Intro plays", Level(1));
 	}
 
 	static string[] Buttons()
@@ -94,7 +95,7 @@ public class Jobs : Play
 	public void Links_open_the_store_and_share()
 	{
 		Boot();
-		string links = Do("wait 1", "Canvas More_Click", "Canvas MenuQuit_TryMe 1", "Canvas MenuQuit_TryMe 2", "Canvas MenuQuit_TryMe 3", "Canvas Share_Click");
+		string links = Do("wait 1", "Canvas More_Click", "Canvas MenuQuit_TryMe 1", "Canvas MenuQuit_TryMe 2", "Canvas Share_Click");
 		Assert.Contains("Open URL https://play.google.com/store/apps/developer?id=Example+Studio", links);
 		Assert.Equal(2, Regex.Matches(links, "Open URL .*otherapp").Count);
 		Assert.Contains("Share: Commando Strike Jungle Shooting War https://play.google.com/store/apps/details?id=com.example.commando", links);
@@ -200,6 +201,8 @@ public class Jobs : Play
 		Do("Canvas ShowMap true", "key Escape");
 		Assert.False(Shown("Map"));
 		Assert.Equal(GameStatus.Resume, Status);
+		Do("key Escape");
+		Assert.True(Shown("PauseDialog"));
 	}
 
 	[Fact]

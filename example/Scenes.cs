@@ -52,9 +52,10 @@ public static class Scenes
 		menu.LiveView = Obj("LiveView", canvas);
 		menu.MapView = Obj("MapView", canvas, false);
 		var map = menu.MapView.AddComponent<GUIlevelManager>();
-		map.levelButtons = Sprites("locked").Select((s, i) => Obj("Level" + (i + 1), menu.MapView)).ToArray();
+		var locked = new Sprite { name = "locked" };
+		map.levelButtons = Enumerable.Range(1, 4).Select(i => Obj("Level" + i, menu.MapView)).ToArray();
 		foreach (GameObject button in map.levelButtons)
-			button.AddComponent<Image>().sprite = new Sprite { name = "locked" };
+			button.AddComponent<Image>().sprite = locked;
 		map.unlocked = Sprites("unlocked");
 		map.current = Sprites("current");
 		menu.SettingsPanel = Obj("SettingsPanel", canvas, false);

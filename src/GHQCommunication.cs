@@ -45,8 +45,8 @@ public class GHQCommunication : MonoBehaviour
         InputControl.lockControls = true;
 
         SkipDemo.SetActive(true);
-        // The animation starts 27 seconds from now, while the sniper camera is enabled straight
-        // away on the next line.
+        // The animation starts 27 seconds from now unless Skip comes first, while the sniper camera
+        // is enabled straight away on the next line.
         Invoke("SniperCamera", 27);
         BeforeSniperCamera();
 
@@ -97,8 +97,8 @@ public class GHQCommunication : MonoBehaviour
 
 
     /// <summary>
-    /// Undoes what the demo set up: animation flag and camera off, instructions stopped, controls
-    /// unlocked, game resumed.
+    /// Undoes what the demo set up: animation flag and camera off, pending show cancelled,
+    /// instructions stopped, controls unlocked, game resumed.
     /// </summary>
     public void Skip()
     {
@@ -107,6 +107,7 @@ public class GHQCommunication : MonoBehaviour
         camera = GameObject.FindGameObjectWithTag("SniperCamera");
         camera.GetComponent<Animator>().SetBool("sniperShow", false);
         camera.GetComponent<Camera>().enabled = false;
+        CancelInvoke("SniperCamera");
         transform.parent.SendMessage("StopInstructions", SendMessageOptions.DontRequireReceiver);
         instance.UnLockControls();
         LevelControl.Instance.GameStatusChange(GameStatus.Resume);

@@ -31,9 +31,9 @@ public class GUIlevelManager : MonoBehaviour
 
         if (PlayerPrefs.HasKey("currentLevel"))
         {
-            // One more than the saved value is unlocked, so a saved 3 unlocks levels 1 to 4; with
-            // no key only level 1 is.
-            unlockedLevels = PlayerPrefs.GetInt("currentLevel") + 1;
+            // One more than the saved value is unlocked, up to the last level button, so a saved 3
+            // unlocks levels 1 to 4; with no key only level 1 is.
+            unlockedLevels = Mathf.Min(PlayerPrefs.GetInt("currentLevel") + 1, levelButtons.Length);
         }
         else
         {

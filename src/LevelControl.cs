@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Runs the level's state machine. GameStatusChange is the one entry point and ignores a repeat of
-/// the current status, any change while a scene load is pending, and any change while locked is
-/// set.
+/// the current status, any change while a scene load is pending, any change while locked is set,
+/// and a pause once the level is failed or cleared.
 /// </summary>
 public class LevelControl : MonoBehaviour
 {
@@ -160,6 +160,11 @@ public class LevelControl : MonoBehaviour
 			ChangeDialogStatus();
 			break;
 		case GameStatus.Pause:
+			// A failed or cleared level waits for its result dialog, which a resume would replace.
+			if(gameStatus == GameStatus.Failed || gameStatus == GameStatus.Clear)
+			{
+				return;
+			}
 			gameStatus = GameStatus.Pause;
 			PlaySound.PauseBgMusic();
 			ChangeDialogStatus();
@@ -263,10 +268,10 @@ public class LevelControl : MonoBehaviour
 	{
 		GameObject cam = Camera.main.transform.parent.gameObject;
 		GameObject camParent = new GameObject("Camera Parent");
+		camParent.transform.parent=cam.transform.parent;
 		cam.transform.parent=null;
 		camParent.transform.position=cam.transform.position;
 		camParent.transform.rotation=cam.transform.rotation;
-		camParent.transform.parent=cam.transform.parent;
 		cam.transform.parent=camParent.transform;
 		cam.GetComponent<Animator>().enabled=true;
 		cam.transform.GetChild(0).gameObject.GetComponent<MotionBlur>().enabled=true;

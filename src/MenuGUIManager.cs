@@ -48,9 +48,9 @@ public class MenuGUIManager : MonoBehaviour {
         // Escape is ignored once a level load has started.
         if (Input.GetKeyDown(KeyCode.Escape) && Level == null) {
             // Escape on the home view opens the quit panel. Escape on another panel goes back.
-            if (LiveView.activeInHierarchy) {
+            // The settings panel opens over the home view, so Escape on it goes back.
+            if (LiveView.activeInHierarchy && !SettingsPanel.activeInHierarchy) {
                 MenuQuitButton_Click();
-                AdsManager.Instance.showHeyzapUnity();
             }
             else if (MapView.activeInHierarchy || SettingsPanel.activeInHierarchy || QuitPanel.activeInHierarchy) {
                 MenuBackButton_Click();

@@ -168,6 +168,11 @@ namespace UnityEngine
 			Engine.Later(this, methodName, time);
 		}
 
+		public void CancelInvoke(string methodName)
+		{
+			Engine.invokes.RemoveAll(r => r.owner == this && r.method == methodName);
+		}
+
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -278,6 +283,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Floor(float f) { return (float)Math.Floor(f); }
+		public static int Min(int a, int b) { return Math.Min(a, b); }
 	}
 
 	/// <summary>
@@ -293,7 +299,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Object> doomed = new List<Object>();
 		static readonly List<Routine> routines = new List<Routine>();
-		static readonly List<Routine> invokes = new List<Routine>();
+		internal static readonly List<Routine> invokes = new List<Routine>();
 
 		internal class Routine
 		{

@@ -48,6 +48,8 @@ public class Jobs : Play
 		Assert.True(Shown("SettingsPanel"));
 		Do("Canvas MenuBackButton_Click");
 		Assert.False(Shown("SettingsPanel"));
+		Do("Canvas MenuSettings_click", "key Escape");
+		Assert.True(Shown("LiveView") && !Shown("SettingsPanel") && !Shown("QuitPanel"));
 		Assert.Contains("Music paused", Do("key Escape"));
 		Assert.True(Shown("QuitPanel") && !Shown("LiveView"));
 		Do("Canvas MenuQuitNo_click");
@@ -89,6 +91,9 @@ public class Jobs : Play
 		Assert.Contains("+Loading", Do("Canvas MapPlay_click"));
 		Do("wait 1");
 		Assert.Equal(2, Application.loadedLevel);
+		Boot("currentLevel=4");
+		Do("wait 1", "Canvas MenuStartButton_Click");
+		Assert.Equal(new[] { "unlocked1", "unlocked2", "unlocked3", "current4" }, Buttons());
 	}
 
 	[Fact]
@@ -253,7 +258,8 @@ public class Jobs : Play
 	{
 		Boot();
 		Briefing(1);
-		Do("LevelControl GameStatusChange Failed");
+		Do("LevelControl GameStatusChange Failed", "Canvas Pause");
+		Assert.False(Shown("PauseDialog"));
 		Assert.Equal(" 1", Get<Text>("FailedMission").text);
 		Assert.Matches(@"^[5-8]\d %$", Get<Text>("FailedAccuracy").text);
 		Assert.False(Shown("FailedDialog"));

@@ -52,6 +52,7 @@ public class Rules : Play
 		Assert.False(InputControl.lockControls);
 		Assert.Equal(GameStatus.Resume, Status);
 		Assert.False(Shown("SkipButton"));
+		Assert.DoesNotContain("sniperShow True", Do("wait 28"));
 	}
 
 	[Fact]

@@ -125,9 +125,9 @@ public class LevelControl : MonoBehaviour
 		{
 			PlayerPrefs.SetString("MenuWindow", "Home");
 		}
-		GameObject destory = GameObject.Find("Env");
-		if(destory){
-			Destroy(destory);
+		GameObject env = GameObject.Find("Env");
+		if(env){
+			Destroy(env);
 		}
 		LevelLoader(1);
 	}

@@ -34,14 +34,14 @@ public class ShopLockManager : MonoBehaviour {
 	
 	IEnumerator scrollSlow(bool up)
 	{
-		float scrol = 0;
+		float step = 0;
 		// Runs 101 steps of 0.01, so it can move the bar the whole 0 to 1 range. Scrollbar clamps
 		// its value.
-		while(scrol <= 100)
+		while(step <= 100)
 		{
 			if(up) sb.value += 0.01f;
 			else sb.value -=0.01f;
-			scrol++;
+			step++;
 			yield return new WaitForSecondsRealtime(0.02f);
 		}
 	}

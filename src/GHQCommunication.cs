@@ -69,10 +69,9 @@ public class GHQCommunication : MonoBehaviour
 
     void SniperCamera()
     {
-        GameObject camera;
         // FindGameObjectWithTag returns null when nothing carries the tag, so the next line throws
         // without a "SniperCamera" object.
-        camera = GameObject.FindGameObjectWithTag("SniperCamera");
+        GameObject camera = GameObject.FindGameObjectWithTag("SniperCamera");
         camera.GetComponent<Animator>().SetBool("sniperShow", true);
 
 
@@ -80,8 +79,7 @@ public class GHQCommunication : MonoBehaviour
 
     void BeforeSniperCamera()
     {
-        GameObject camera;
-        camera = GameObject.FindGameObjectWithTag("SniperCamera");
+        GameObject camera = GameObject.FindGameObjectWithTag("SniperCamera");
         camera.GetComponent<Camera>().enabled = true;
     }
 
@@ -103,8 +101,7 @@ public class GHQCommunication : MonoBehaviour
     public void Skip()
     {
 
-        GameObject camera;
-        camera = GameObject.FindGameObjectWithTag("SniperCamera");
+        GameObject camera = GameObject.FindGameObjectWithTag("SniperCamera");
         camera.GetComponent<Animator>().SetBool("sniperShow", false);
         camera.GetComponent<Camera>().enabled = false;
         CancelInvoke("SniperCamera");

@@ -23,10 +23,10 @@ public class MenuGUIManager : MonoBehaviour {
         print("Main");
         instance = this;
         // The audio settings use 1 for on and any other value for off.
-        bool sound = MyAudioSettings.soundEffects == 1 ? true : false;
+        bool sound = MyAudioSettings.soundEffects == 1;
         soundOff.SetActive(!sound);
         soundOn.SetActive(sound);
-        sound = MyAudioSettings.background == 1 ? true : false;
+        sound = MyAudioSettings.background == 1;
         musicOff.SetActive(!sound);
         musicOn.SetActive(sound);
         // LevelControl sets "Level" before it returns here, and that value opens the level map.

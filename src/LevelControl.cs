@@ -66,15 +66,15 @@ public class LevelControl : MonoBehaviour
 				GameStatusChange(GameStatus.Resume);
 			}
 		}
-			// The map closes on any tap or Escape, whatever the game status.
-			if(IndicatorDistance.isShowingMap)
+		// The map closes on any tap or Escape, whatever the game status.
+		if(IndicatorDistance.isShowingMap)
+		{
+			if(Input.GetKeyDown(KeyCode.Mouse0)||Input.GetKeyDown(KeyCode.Escape))
 			{
-			    if(Input.GetKeyDown(KeyCode.Mouse0)||Input.GetKeyDown(KeyCode.Escape))
-				{
-					IndicatorDistance.isShowingMap=false;
-					MapButton_Click(false);
-				}
-            }
+				IndicatorDistance.isShowingMap=false;
+				MapButton_Click(false);
+			}
+		}
 
 		if(level!=null)
 		{

@@ -74,7 +74,7 @@ public class MissionCompletionHandler : MonoBehaviour {
 		// Going through defaultStatus first lets the Clear branch run even when the status is
 		// already Clear.
 		LevelControl.Instance.GameStatusChange(GameStatus.defaultStatus);
-    	LevelControl.Instance.GameStatusChange(GameStatus.Clear);
+		LevelControl.Instance.GameStatusChange(GameStatus.Clear);
 	}
 	
 	void OnTriggerEnter(Collider col)
